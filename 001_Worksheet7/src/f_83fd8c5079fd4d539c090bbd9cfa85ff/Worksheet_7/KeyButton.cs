@@ -8,6 +8,13 @@ using System.Threading;
 namespace VideoCapKey
 {
 	/// <summary>
+	///KeyButton: 控件
+	/// </summary>
+	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("95D477D2-2B8E-4B7E-9245-6FFC6112CFC5"), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
+	public interface _KeyButton
+	{
+	}
+	/// <summary>
 	///KeyButton: 公开
 	/// </summary>
 	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("B07BD6DD-9E6C-4F79-8CAD-B1CCCFDDE23E"), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FNonExtensible)]
@@ -158,6 +165,28 @@ namespace VideoCapKey
 	/// </summary>
 	[ComVisible(false)]
 	public delegate void __KeyButton_KeyPressEventHandler([In, Out] ref short KeyAscii);
+	[ComEventInterface(typeof(__KeyButton), typeof(__KeyButton_EventProvider)), ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+	public interface __KeyButton_Event
+	{
+		void add_CLick(__KeyButton_CLickEventHandler handler);
+		void remove_CLick(__KeyButton_CLickEventHandler handler);
+		void add_MouseDown(__KeyButton_MouseDownEventHandler handler);
+		void remove_MouseDown(__KeyButton_MouseDownEventHandler handler);
+		void add_MouseMove(__KeyButton_MouseMoveEventHandler handler);
+		void remove_MouseMove(__KeyButton_MouseMoveEventHandler handler);
+		void add_MouseUp(__KeyButton_MouseUpEventHandler handler);
+		void remove_MouseUp(__KeyButton_MouseUpEventHandler handler);
+		void add_MouseIn(__KeyButton_MouseInEventHandler handler);
+		void remove_MouseIn(__KeyButton_MouseInEventHandler handler);
+		void add_MouseOut(__KeyButton_MouseOutEventHandler handler);
+		void remove_MouseOut(__KeyButton_MouseOutEventHandler handler);
+		void add_KeyDown(__KeyButton_KeyDownEventHandler handler);
+		void remove_KeyDown(__KeyButton_KeyDownEventHandler handler);
+		void add_KeyUp(__KeyButton_KeyUpEventHandler handler);
+		void remove_KeyUp(__KeyButton_KeyUpEventHandler handler);
+		void add_KeyPress(__KeyButton_KeyPressEventHandler handler);
+		void remove_KeyPress(__KeyButton_KeyPressEventHandler handler);
+	}
 	internal sealed partial class __KeyButton_EventProvider: __KeyButton_Event, IDisposable
 	{
 		private IConnectionPointContainer m_ConnectionPointContainer;
@@ -636,6 +665,25 @@ namespace VideoCapKey
 		public __KeyButton_EventProvider(Object container)
 		{
 			m_ConnectionPointContainer = (IConnectionPointContainer)container;
+		}
+		public void Finalize()
+		{
+			Monitor.Enter(this);
+			try
+			{
+				if(m_ConnectionPoint != null)
+				{
+					foreach(__KeyButton_SinkHelper helper in m_aEventSinkHelpers)
+						m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 		}
 		public void Dispose()
 		{
