@@ -74,17 +74,17 @@ namespace VideoCapKey
 		{
 			if(m_CLickDelegate != null) m_CLickDelegate();
 		}
-		public void MouseDown(ref short a, ref short b, ref float c, ref float d)
+		public void MouseDown(ref short Button, ref short Shift, ref float x, ref float y)
 		{
-			if(m_MouseDownDelegate != null) m_MouseDownDelegate(ref a, ref b, ref c, ref d);
+			if(m_MouseDownDelegate != null) m_MouseDownDelegate(ref Button, ref Shift, ref x, ref y);
 		}
-		public void MouseMove(ref short a, ref short b, ref float c, ref float d)
+		public void MouseMove(ref short Button, ref short Shift, ref float x, ref float y)
 		{
-			if(m_MouseMoveDelegate != null) m_MouseMoveDelegate(ref a, ref b, ref c, ref d);
+			if(m_MouseMoveDelegate != null) m_MouseMoveDelegate(ref Button, ref Shift, ref x, ref y);
 		}
-		public void MouseUp(ref short a, ref short b, ref float c, ref float d)
+		public void MouseUp(ref short Button, ref short Shift, ref float x, ref float y)
 		{
-			if(m_MouseUpDelegate != null) m_MouseUpDelegate(ref a, ref b, ref c, ref d);
+			if(m_MouseUpDelegate != null) m_MouseUpDelegate(ref Button, ref Shift, ref x, ref y);
 		}
 		public void MouseIn()
 		{
@@ -94,17 +94,17 @@ namespace VideoCapKey
 		{
 			if(m_MouseOutDelegate != null) m_MouseOutDelegate();
 		}
-		public void KeyDown(ref short a, ref short b)
+		public void KeyDown(ref short KeyCode, ref short Shift)
 		{
-			if(m_KeyDownDelegate != null) m_KeyDownDelegate(ref a, ref b);
+			if(m_KeyDownDelegate != null) m_KeyDownDelegate(ref KeyCode, ref Shift);
 		}
-		public void KeyUp(ref short a, ref short b)
+		public void KeyUp(ref short KeyCode, ref short Shift)
 		{
-			if(m_KeyUpDelegate != null) m_KeyUpDelegate(ref a, ref b);
+			if(m_KeyUpDelegate != null) m_KeyUpDelegate(ref KeyCode, ref Shift);
 		}
-		public void KeyPress(ref short a)
+		public void KeyPress(ref short KeyAscii)
 		{
-			if(m_KeyPressDelegate != null) m_KeyPressDelegate(ref a);
+			if(m_KeyPressDelegate != null) m_KeyPressDelegate(ref KeyAscii);
 		}
 		internal __KeyButton_SinkHelper()
 		{
