@@ -195,11 +195,8 @@ namespace VideoCapKey
 
 		private void Init()
 		{
-			IConnectionPoint pCP = null;
-			Guid guid;
-			guid = new Guid(new byte[]{0xdd, 0xd6, 0x7b, 0xb0, 0x6c, 0x9e, 0x79, 0x4f, 0x8c, 0xad, 0xb1, 0xcc, 0xcf, 0xdd, 0xe2, 0x3e});
-			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out pCP);
-			this.m_ConnectionPoint = (IConnectionPoint)pCP;
+			Guid guid = typeof(__KeyButton).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out m_ConnectionPoint);
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
 
