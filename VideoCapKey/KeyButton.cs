@@ -187,7 +187,7 @@ namespace VideoCapKey
 		void add_KeyPress(__KeyButton_KeyPressEventHandler handler);
 		void remove_KeyPress(__KeyButton_KeyPressEventHandler handler);
 	}
-	internal sealed partial class __KeyButton_EventProvider: __KeyButton_Event, IDisposable
+	internal sealed class __KeyButton_EventProvider: __KeyButton_Event, IDisposable
 	{
 		private IConnectionPointContainer m_ConnectionPointContainer;
 		private ArrayList m_aEventSinkHelpers;
@@ -208,9 +208,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_CLickDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -227,8 +225,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_CLickDelegate != null && helper.m_CLickDelegate.Equals(handler))
@@ -259,9 +256,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_MouseDownDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -278,8 +273,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_MouseDownDelegate != null && helper.m_MouseDownDelegate.Equals(handler))
@@ -310,9 +304,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_MouseMoveDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -329,8 +321,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_MouseMoveDelegate != null && helper.m_MouseMoveDelegate.Equals(handler))
@@ -361,9 +352,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_MouseUpDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -380,8 +369,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_MouseUpDelegate != null && helper.m_MouseUpDelegate.Equals(handler))
@@ -412,9 +400,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_MouseInDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -431,8 +417,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_MouseInDelegate != null && helper.m_MouseInDelegate.Equals(handler))
@@ -463,9 +448,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_MouseOutDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -482,8 +465,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_MouseOutDelegate != null && helper.m_MouseOutDelegate.Equals(handler))
@@ -514,9 +496,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_KeyDownDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -533,8 +513,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_KeyDownDelegate != null && helper.m_KeyDownDelegate.Equals(handler))
@@ -565,9 +544,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_KeyUpDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -584,8 +561,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_KeyUpDelegate != null && helper.m_KeyUpDelegate.Equals(handler))
@@ -616,9 +592,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint == null) 
 					Init();
 				__KeyButton_SinkHelper helper = new __KeyButton_SinkHelper();
-				int cookie = 0;
-				m_ConnectionPoint.Advise(helper, out cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_KeyPressDelegate = handler;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -635,8 +609,7 @@ namespace VideoCapKey
 				if(m_ConnectionPoint != null && m_aEventSinkHelpers != null)
 				{
 					int size = m_aEventSinkHelpers.Count;
-					int index = 0;
-					for(; index < size; index++)
+					for(int index = 0; index < size; index++)
 					{
 						__KeyButton_SinkHelper helper = (__KeyButton_SinkHelper)m_aEventSinkHelpers[index];
 						if(helper.m_KeyPressDelegate != null && helper.m_KeyPressDelegate.Equals(handler))
